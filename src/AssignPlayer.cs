@@ -232,6 +232,7 @@ public class AssignPlayer : MonoBehaviour
         {
             // players[0] must carry a P1control component or this throws.
             players[0].GetComponent<P1control>().start = true;
+            players[0].GetComponent<P1control>().myColor = assignedColor1;
             start = false;
             loopBreaker3++;
 

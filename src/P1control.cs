@@ -204,8 +204,17 @@ public class P1control : MonoBehaviour
         // The other collider must have a HubControl, otherwise the lookups below throw.
         currentHub = other.gameObject;
 
-            // Each direction object is repositioned only if it is already assigned; unassigned
-            // ones stay null, and the hub's own fields must be set or the access throws.
+            // The hub's eight direction objects become player one's own; a direction that the hub
+            // leaves unset becomes null, so its arrow plays badChoice.
+            nDestinationP = currentHub.GetComponent<HubControl>().nDestinationH;
+            sDestinationP = currentHub.GetComponent<HubControl>().sDestinationH;
+            eDestinationP = currentHub.GetComponent<HubControl>().eDestinationH;
+            wDestinationP = currentHub.GetComponent<HubControl>().wDestinationH;
+            nPathP = currentHub.GetComponent<HubControl>().nPathH;
+            sPathP = currentHub.GetComponent<HubControl>().sPathH;
+            ePathP = currentHub.GetComponent<HubControl>().ePathH;
+            wPathP = currentHub.GetComponent<HubControl>().wPathH;
+
             if (nDestinationP != null)
             {
                 nDestinationP.transform.position = currentHub.GetComponent<HubControl>().nDestinationH.transform.position;
