@@ -72,7 +72,7 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (Component component in components.ToList())
+            foreach (Component component in components)
             {
                 MethodInfo method = component.GetType().GetMethod(methodName,
                     BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
