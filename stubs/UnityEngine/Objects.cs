@@ -113,7 +113,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Nothing is drawn: both fields just hold the material that was last set.
+    /// Nothing is drawn: material and sharedMaterial both hold the material that was last set.
     /// </summary>
     public class Renderer : Component
     {
