@@ -83,13 +83,13 @@ public class P1control : MonoBehaviour
             timeDelay1 -= Time.deltaTime;
             timeDelay2 -= Time.deltaTime;
 
-            // GetKey is true on every frame the key is held, so the move check repeats each frame
-            // while the arrow stays down.
+            // GetKey is true on every frame the key is held; each arrow's flag stays set until the
+            // key is released, so the move check runs once a press.
             if (Input.GetKey(KeyCode.UpArrow))
             {
-                isUpDown = true;
-                if (isUpDown == true)
+                if (isUpDown == false)
                 {
+                    isUpDown = true;
                     // The destination is checked for null before the path is read, so an unset
                     // direction falls through to badChoice without touching the path.
                     if (nDestinationP != null && nPathP.GetComponent<RotateColor>().currentColor == myColor)
@@ -103,16 +103,19 @@ public class P1control : MonoBehaviour
                     else {
                         badChoice.Play();
                     }
-                    isUpDown= false;
                 }
 
+            }
+            else
+            {
+                isUpDown= false;
             }
 
             if (Input.GetKey(KeyCode.DownArrow))
             {
-                isDownDown = true;
-                if (isDownDown == true)
+                if (isDownDown == false)
                 {
+                    isDownDown = true;
                     if (sDestinationP != null && sPathP.GetComponent<RotateColor>().currentColor == myColor)
                     {
                         transform.position = sDestinationP.transform.position;
@@ -124,15 +127,18 @@ public class P1control : MonoBehaviour
                     else {
                         badChoice.Play();
                     }
-                    isDownDown= false;
                 }
+            }
+            else
+            {
+                isDownDown= false;
             }
 
             if (Input.GetKey(KeyCode.LeftArrow))
             {
-                isLeftDown = true;
-                if (isLeftDown == true)
+                if (isLeftDown == false)
                 {
+                    isLeftDown = true;
                     Debug.Log("myColor is: " + myColor);
                     Debug.Log("The left arrow has been pressed down");
 
@@ -149,16 +155,19 @@ public class P1control : MonoBehaviour
                     else {
                         badChoice.Play();
                     }
-                    isLeftDown = false;
-                    Debug.Log("leftdown reset");
                 }
+            }
+            else if (isLeftDown == true)
+            {
+                isLeftDown = false;
+                Debug.Log("leftdown reset");
             }
 
             if (Input.GetKey(KeyCode.RightArrow))
             {
-                isRightDown = true;
-                if (isRightDown == true)
+                if (isRightDown == false)
                 {
+                    isRightDown = true;
                     if (eDestinationP != null && ePathP.GetComponent<RotateColor>().currentColor == myColor)
                     {
                         transform.position = eDestinationP.transform.position;
@@ -170,8 +179,11 @@ public class P1control : MonoBehaviour
                     else {
                         badChoice.Play();
                     }
-                    isRightDown= false;
                 }
+            }
+            else
+            {
+                isRightDown= false;
             }
 
         }

@@ -224,11 +224,16 @@ public class GameTests
         Press(p1, KeyCode.RightArrow);
         Assert.Equal(2, p1.badChoice.playCount);
         Assert.Equal(b.transform.position, p1.transform.position);
+        // An arrow held over several frames counts once.
+        Input.heldKeys.Add(KeyCode.DownArrow);
+        Run(0.1f, p1);
+        Input.heldKeys.Clear();
+        Assert.Equal(3, p1.badChoice.playCount);
         Press(p1, KeyCode.UpArrow);
         Assert.Equal(c.transform.position, p1.transform.position);
         p1.transform.position = b.transform.position;
         Press(p1, KeyCode.LeftArrow);
         Assert.Equal(a.transform.position, p1.transform.position);
-        Assert.Equal(2, p1.badChoice.playCount);
+        Assert.Equal(3, p1.badChoice.playCount);
     }
 }
