@@ -81,10 +81,10 @@ public class GameTests
         return p1;
     }
 
-    private static void Press(P1control p1, KeyCode key)
+    private static void Press(P1control p1, KeyCode key, float seconds = 0.02f)
     {
         Input.heldKeys.Add(key);
-        Run(0.02f, p1);
+        Run(seconds, p1);
         Input.heldKeys.Clear();
     }
 
@@ -225,9 +225,7 @@ public class GameTests
         Assert.Equal(2, p1.badChoice.playCount);
         Assert.Equal(b.transform.position, p1.transform.position);
         // An arrow held over several frames counts once.
-        Input.heldKeys.Add(KeyCode.DownArrow);
-        Run(0.1f, p1);
-        Input.heldKeys.Clear();
+        Press(p1, KeyCode.DownArrow, 0.1f);
         Assert.Equal(3, p1.badChoice.playCount);
         Press(p1, KeyCode.UpArrow);
         Assert.Equal(c.transform.position, p1.transform.position);
